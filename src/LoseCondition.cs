@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoseCondition : MonoBehaviour
+{
+    
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        Debug.Log("DEAD !!");
+
+        // Throws if no Player-tagged object exists.
+        var player = (Player) GameObject.FindGameObjectsWithTag("Player")[0].GetComponent(typeof(Player));
+
+
+        var index = SceneManager.GetActiveScene().buildIndex;
+        // At build index 0 falling kills the player; on later levels it sends the player back one
+        // level.
+        if (index <= 0)
+        {
+            player.Die();
+        } else
+        {
+            Debug.Log (" LEVEL?? " + SceneManager.GetActiveScene().buildIndex); 
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
+        }
+      
+    }
+}
