@@ -9,21 +9,16 @@ public class GroundCheck : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D other)
     {
-        // The layer tested is this object's own, not the other collider's; the bit test checks
-        // that layer against the mask.
-        isGrounded = other != null && (((1 << this.GetComponent<Collider>().gameObject.layer) & platformLayerMask) != 0);
+        // The bit test checks the other collider's layer against the mask.
+        isGrounded = other != null && (((1 << other.gameObject.layer) & platformLayerMask) != 0);
     }
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        isGrounded = other != null && (((1 << this.GetComponent<Collider>().gameObject.layer) & platformLayerMask) != 0);
+        isGrounded = other != null && (((1 << other.gameObject.layer) & platformLayerMask) != 0);
     }
 
-    /// <summary>
-    /// Unity calls this 3D-physics signature only for 3D colliders, so 2D exits never clear the
-    /// flag.
-    /// </summary>
-    void OnTriggerExit(Collider other)
+    void OnTriggerExit2D(Collider2D other)
     {
         
         isGrounded = false;
