@@ -9,7 +9,12 @@ public class EnemyReceiveDamage : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // The flag is computed but nothing acts on it.
         bool isDamagedByPlayer = other.tag == "PlayerDamage";
+        if (isDamagedByPlayer)
+        {
+            animator.SetBool("isDead", true);
+            collider.enabled = false;
+            mainCollider.enabled = false;
+        }
     }
 }
