@@ -76,8 +76,8 @@ namespace UnityEngine
         // exception in it is logged and the frame goes on.
         internal static void Send(Component target, string method, object argument = null)
         {
-            var found = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (target is MonoBehaviour behaviour && behaviour && behaviour.enabled && found != null)
+            if (target is MonoBehaviour behaviour && behaviour && behaviour.enabled
+                && target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is MethodInfo found)
             {
                 try
                 {
