@@ -7,6 +7,10 @@ public class LoseCondition : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.tag != "Player")
+        {
+            return;
+        }
         Debug.Log("DEAD !!");
 
         // Throws if no Player-tagged object exists.

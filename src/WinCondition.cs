@@ -5,10 +5,14 @@ public class WinCondition : MonoBehaviour
 {
     void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.tag != "Player")
+        {
+            return;
+        }
         Debug.Log("WWIIIIINNNNN");
-        // Loads the next build index on any trigger contact; past the last scene there is nothing
-        // to load.
-        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+        // Loads the next build index when the player reaches the goal; after the last scene the
+        // build list starts over.
+        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex + 1) % SceneManager.sceneCountInBuildSettings);
 
     }
 }

@@ -46,16 +46,27 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void WinningLoadsTheNextScene()
+    public void ThePlayerWinningLoadsTheNextSceneAndAfterTheLastTheFirst()
     {
+        Hitbox("Ammo", new Vector3(40.5f, 1, 0));
+        Play(1);
+        Assert.Equal("Level1", Scene);
         Level.player.transform.position = new Vector3(40, 1, 0);
         Play(1);
         Assert.Equal("Level2", Scene);
+        Level.Start("DemonForest");
+        Hitbox("Untagged", new Vector3(0, 0, 0)).AddComponent<WinCondition>();
+        Hitbox("Player", new Vector3(0, 0, 0));
+        Play(1);
+        Assert.Equal("Level1", Scene);
     }
 
     [Fact]
-    public void FallingOffKillsInTheFirstSceneAndGoesBackOneLater()
+    public void ThePlayerFallingOffKillsInTheFirstSceneAndGoesBackOneLater()
     {
+        Hitbox("Enemy", new Vector3(-12.5f, 1, 0));
+        Play(1);
+        Assert.Equal("Level1", Scene);
         Level.player.transform.position = new Vector3(-12, 1, 0);
         Play(1);
         Assert.Equal("DemonForest", Scene);

@@ -177,6 +177,8 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() => Engine.active;
 
+        public static int sceneCountInBuildSettings => Engine.scenes.Length;
+
         public static void LoadScene(string sceneName)
         {
             LoadScene(Array.IndexOf(Engine.scenes, sceneName));
