@@ -42,7 +42,7 @@ public static class Level
         typeof(GroundCheck).GetField("platformLayerMask", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(groundCheck, (LayerMask)(1 << GroundLayer));
         var p = player.AddComponent<Player>();
         p.animator = player.AddComponent<Animator>();
-        p.moveSpeed = 0.1f;
+        p.moveSpeed = 5;
         p.jumpForce = 12;
         p.jumpTime = 0.35f;
         p.groundCheck = feet.transform;

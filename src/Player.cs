@@ -206,10 +206,10 @@ public class Player : MonoBehaviour
         var isAttack = Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E);
         if (isAttack)
         {
-            // GetKeyDown is true for one frame only, so the flag lasts a single frame unless
-            // FixedUpdate reads it in that frame.
+            // GetKeyDown is true for one frame only, so the flag stays set until FixedUpdate has
+            // passed it to the animator.
             isAttacking = true;
-        } else
+        } else if (animator.GetBool("isAttacking"))
         {
             isAttacking = false;
         }
@@ -421,8 +421,7 @@ public class Player : MonoBehaviour
     void AnimationIsRunning()
     {
 
-        horizontalMove = xInput * moveSpeed;
-        // horizontalMove has no deltaTime, so the distance per step depends on the physics rate.
+        horizontalMove = xInput * moveSpeed * Time.deltaTime;
         transform.Translate(horizontalMove, 0, 0);
 
 
@@ -500,16 +499,15 @@ public class Player : MonoBehaviour
     {
 
         
-        // Any new contact overwrites the flag, and any exit clears it, even while still standing
-        // on FallGround.
-        isGroundFallDown = other.gameObject.tag == "FallGround";
+        // Touching FallGround sets the flag and leaving it clears it; other contacts leave it as is.
+        isGroundFallDown = isGroundFallDown || other.gameObject.tag == "FallGround";
 
 
     }
 
     void OnCollisionExit2D(Collision2D other)
     {
-        isGroundFallDown = false;
+        isGroundFallDown = isGroundFallDown && other.gameObject.tag != "FallGround";
     }
 
 

@@ -39,6 +39,11 @@ public class PlayerTests : World
         Play(1, KeyCode.S);
         Assert.True(collider.enabled);
         Level.player.transform.position = new Vector3(8.6f, 1, 0);
+        var crate = new GameObject("Crate");
+        crate.transform.position = new Vector3(9.6f, 1, 0);
+        crate.AddComponent<Collider2D>();
+        Play(1);
+        crate.transform.position = new Vector3(20, 5, 0);
         Play(1);
         Play(1, KeyCode.S);
         Assert.False(collider.enabled);
