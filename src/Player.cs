@@ -119,12 +119,12 @@ public class Player : MonoBehaviour
         }
 
 
-        bool isJumping = Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow);
+        bool isClimbPressed = Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow);
 
         if (isOnLadder)
         {
             // W or Up starts climbing; Space does not.
-            if(isJumping)
+            if(isClimbPressed)
             {
                 isClimbing = true;
             }
@@ -151,10 +151,10 @@ public class Player : MonoBehaviour
 
     void FallDown()
     {
-        var isBeingCast = Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow);
+        var isDropPressed = Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow);
 
 
-        if (isBeingCast)
+        if (isDropPressed)
         {
 
             isGrounded = Physics2D.OverlapCircle(groundCheck.position, 0.2f, groundLayer);
@@ -265,7 +265,7 @@ public class Player : MonoBehaviour
         // the prefab's facing.
         Vector3 difference = Input.mousePosition - Camera.main.WorldToScreenPoint(transform.position);
         float rotZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg + angleOffset;
-        var bullet = Instantiate(ammoPrefab, spawnAmmoPos, Quaternion.AngleAxis(rotZ, Vector3.forward));
+        Instantiate(ammoPrefab, spawnAmmoPos, Quaternion.AngleAxis(rotZ, Vector3.forward));
         isShooting = false;
     }
 
