@@ -29,19 +29,19 @@ public class DealsDamage : MonoBehaviour
             // of this component's smaller bounce.
             bool isJumping = Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow);
 
-            var jt = jumpForce;
+            var bounceForce = jumpForce;
 
             // The enemy's damage collider must be a child of the object holding Enemy, or the
             // parent lookup fails.
             Enemy enemy = (Enemy)other.transform.parent.gameObject.GetComponent(typeof(Enemy));
-            Player p = (Player)gameObject.GetComponent(typeof(Player));
+            Player player = (Player)gameObject.GetComponent(typeof(Player));
 
             if (isJumping)
             {
-                jt = p.jumpForce;
+                bounceForce = player.jumpForce;
             }
             // Stomping only bounces the player; the enemy is not killed here.
-            p.Jump(jt);
+            player.Jump(bounceForce);
         }
     }
 
@@ -102,7 +102,7 @@ public class DealsDamage : MonoBehaviour
         {
             Player player = (Player)other.gameObject.GetComponent(typeof(Player));
 
-            player.Die(); ;
+            player.Die();
         }
     }
 }
