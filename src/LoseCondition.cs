@@ -25,8 +25,8 @@ public class LoseCondition : MonoBehaviour
             player.Die();
         } else
         {
-            Debug.Log (" LEVEL?? " + SceneManager.GetActiveScene().buildIndex); 
-            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
+            Debug.Log (" LEVEL?? " + index); 
+            SceneManager.LoadScene(index - 1);
         }
       
     }
